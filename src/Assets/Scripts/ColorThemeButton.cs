@@ -1,0 +1,37 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ColorThemeButton : MonoBehaviour
+{
+    public ColorBlock DarkTheme;
+    public Button ObjectRenderer;
+    ColorBlock originalColors;
+    bool lastDarkMode;
+
+    private void Awake()
+    {
+        originalColors = ObjectRenderer.colors;
+        UpdateColors();
+    }
+
+    private void Update()
+    {
+        if (lastDarkMode != MyPlugin.IsDakModeSet())
+        {
+            UpdateColors();
+        }
+    }
+
+    private void UpdateColors()
+    {
+        if (MyPlugin.IsDakModeSet())
+        {
+            ObjectRenderer.colors = DarkTheme;
+        }
+        else
+        {
+            ObjectRenderer.colors = originalColors;
+        }
+        lastDarkMode = MyPlugin.IsDakModeSet();
+    }
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ColorThemeImage : MonoBehaviour
+{
+    public Color LightTheme;
+
+    public Color DarkTheme;
+
+    public Image ObjectRenderer;
+
+    bool lastDarkMode = false;
+
+    private void Awake()
+    {
+        if(ObjectRenderer == null)
+        {
+            ObjectRenderer = GetComponent<Image>();
+        }
+        UpdateColor();
+    }
+
+    private void Update()
+    {
+        if(lastDarkMode != MyPlugin.IsDakModeSet())
+        {
+            UpdateColor();
+        }
+    }
+
+    void UpdateColor()
+    {
+        if (MyPlugin.IsDakModeSet())
+        {
+            ObjectRenderer.color = DarkTheme;
+        }
+        else
+        {
+            ObjectRenderer.color = LightTheme;
+        }
+        lastDarkMode = MyPlugin.IsDakModeSet();
+    }
+}
