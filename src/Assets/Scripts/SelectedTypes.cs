@@ -54,6 +54,7 @@ public class SelectedTypes : MonoBehaviour
             // we probably don't need to update this as often
             else if(p0 != p)
             {
+                p1 = PokeType.Count;
                 p0 = p;
                 Type1.text = (System.Enum.GetName(typeof(PokeType), p0)).ToString();
                 Type2.text = "None";
@@ -168,7 +169,7 @@ public class SelectedTypes : MonoBehaviour
             selectedCount = 0;
         }
         // this is when there is a single type
-        if (selectedCount == 0)
+        if (p1 == PokeType.Count)
         {
             
 
@@ -183,7 +184,7 @@ public class SelectedTypes : MonoBehaviour
             SelectionBar.SetRightFillPercentage(0.0f);
         }
         // this is when there are dual types
-        else if (selectedCount == 1)
+        else
         {
             Type2.text = (System.Enum.GetName(typeof(PokeType), p1)).ToString();
             Type1.alignment = TextAnchor.MiddleCenter;
