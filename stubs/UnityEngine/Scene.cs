@@ -98,7 +98,6 @@ namespace UnityEngine
         {
             GameObject copy = (GameObject)Clone(copies);
             copy.components = components.Select(c => (Component)c.Clone(copies)).ToList();
-            copy.components.ForEach(c => c.gameObject = copy);
             copy.transform = (Transform)copies[transform];
             copy.transform.parent = null;
             copy.transform.children = new List<Transform>();

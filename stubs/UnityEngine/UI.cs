@@ -17,6 +17,16 @@ namespace UnityEngine.Events
         Action<T> listeners;
         public void AddListener(Action<T> call) => listeners += call;
         public void Invoke(T value) => listeners?.Invoke(value);
+
+        // a control's value: the listeners hear of it when it changes
+        internal void Change(ref T current, T value)
+        {
+            if (!EqualityComparer<T>.Default.Equals(current, value))
+            {
+                current = value;
+                Invoke(value);
+            }
+        }
     }
 }
 
@@ -65,14 +75,7 @@ namespace UnityEngine.UI
         public string text
         {
             get => current;
-            set
-            {
-                if (current != value)
-                {
-                    current = value;
-                    onValueChanged.Invoke(value);
-                }
-            }
+            set => onValueChanged.Change(ref current, value);
         }
     }
 
@@ -87,14 +90,7 @@ namespace UnityEngine.UI
         public int value
         {
             get => current;
-            set
-            {
-                if (current != value)
-                {
-                    current = value;
-                    onValueChanged.Invoke(value);
-                }
-            }
+            set => onValueChanged.Change(ref current, value);
         }
     }
 }
