@@ -22,7 +22,7 @@ public class ColorThemeImage : MonoBehaviour
 
     private void Update()
     {
-        if(lastDarkMode != MyPlugin.IsDakModeSet())
+        if(lastDarkMode != MyPlugin.IsDarkModeSet())
         {
             UpdateColor();
         }
@@ -30,7 +30,7 @@ public class ColorThemeImage : MonoBehaviour
 
     void UpdateColor()
     {
-        if (MyPlugin.IsDakModeSet())
+        if (MyPlugin.IsDarkModeSet())
         {
             ObjectRenderer.color = DarkTheme;
         }
@@ -38,6 +38,6 @@ public class ColorThemeImage : MonoBehaviour
         {
             ObjectRenderer.color = LightTheme;
         }
-        lastDarkMode = MyPlugin.IsDakModeSet();
+        lastDarkMode = MyPlugin.IsDarkModeSet();
     }
 }

@@ -16,7 +16,7 @@ public class ColorThemeInputField : MonoBehaviour
 
     private void Update()
     {
-        if (lastDarkMode != MyPlugin.IsDakModeSet())
+        if (lastDarkMode != MyPlugin.IsDarkModeSet())
         {
             UpdateColors();
         }
@@ -24,7 +24,7 @@ public class ColorThemeInputField : MonoBehaviour
 
     private void UpdateColors()
     {
-        if (MyPlugin.IsDakModeSet())
+        if (MyPlugin.IsDarkModeSet())
         {
             ObjectRenderer.colors = DarkTheme;
         }
@@ -32,6 +32,6 @@ public class ColorThemeInputField : MonoBehaviour
         {
             ObjectRenderer.colors = originalColors;
         }
-        lastDarkMode = MyPlugin.IsDakModeSet();
+        lastDarkMode = MyPlugin.IsDarkModeSet();
     }
 }

@@ -15,7 +15,7 @@ public class ColorThemeSkybox : MonoBehaviour
 
     private void Update()
     {
-        if (lastDarkMode != MyPlugin.IsDakModeSet())
+        if (lastDarkMode != MyPlugin.IsDarkModeSet())
         {
             UpdateColors();
         }
@@ -23,7 +23,7 @@ public class ColorThemeSkybox : MonoBehaviour
 
     void UpdateColors()
     {
-        if (MyPlugin.IsDakModeSet())
+        if (MyPlugin.IsDarkModeSet())
         {
             ObjectRenderer.material = DarkTheme;
         }
@@ -31,6 +31,6 @@ public class ColorThemeSkybox : MonoBehaviour
         {
             ObjectRenderer.material = LightTheme;
         }
-        lastDarkMode = MyPlugin.IsDakModeSet();
+        lastDarkMode = MyPlugin.IsDarkModeSet();
     }
 }

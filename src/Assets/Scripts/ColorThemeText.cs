@@ -23,7 +23,7 @@ public class ColorThemeText : MonoBehaviour
 
     private void Update()
     {
-        if (lastDarkMode != MyPlugin.IsDakModeSet())
+        if (lastDarkMode != MyPlugin.IsDarkModeSet())
         {
             UpdateColors();
         }
@@ -31,7 +31,7 @@ public class ColorThemeText : MonoBehaviour
 
     void UpdateColors()
     {
-        if (MyPlugin.IsDakModeSet())
+        if (MyPlugin.IsDarkModeSet())
         {
             ObjectRenderer.color = DarkTheme;
         }
@@ -39,6 +39,6 @@ public class ColorThemeText : MonoBehaviour
         {
             ObjectRenderer.color = LightTheme;
         }
-        lastDarkMode = MyPlugin.IsDakModeSet();
+        lastDarkMode = MyPlugin.IsDarkModeSet();
     }
 }

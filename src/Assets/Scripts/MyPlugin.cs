@@ -3,7 +3,7 @@ using UnityEngine;
 public class MyPlugin
 {
     // Asks Android thru Unity's java bridge if the phone is in night mode
-    public static bool IsDakModeSet()
+    public static bool IsDarkModeSet()
     {
         AndroidJavaClass player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject activity = player.GetStatic<AndroidJavaObject>("currentActivity");
