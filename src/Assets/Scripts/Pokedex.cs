@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class Pokedex : MonoBehaviour
 {
-    // The json serializer is built on Unity's JsonUltity, so we wrap it in a struct in order to serialize it correctly
+    // The json serializer is built on Unity's JsonUtility, so we wrap it in a struct in order to serialize it correctly
     [System.Serializable]
     public struct DexData { public PokeData[] Entries; };
     public DexData Data;
