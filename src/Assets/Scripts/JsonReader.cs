@@ -7,7 +7,7 @@ using UnityEngine.Networking;
 public class JsonReader : MonoBehaviour
 {
     [System.Serializable]
-    public struct test
+    public struct DexFile
     {
         public PokeData[] datas;
     };
@@ -26,9 +26,9 @@ public class JsonReader : MonoBehaviour
         string path = Path.Combine(Application.streamingAssetsPath, "pokedex.json");
 
         string JSONString = File.ReadAllText(path);
-        test test = JsonUtility.FromJson<test>(JSONString);
+        DexFile file = JsonUtility.FromJson<DexFile>(JSONString);
 
-        PokedexHook.Data.Entries = test.datas;
+        PokedexHook.Data.Entries = file.datas;
     }
 
     public void ReadDataAndroid()
@@ -51,9 +51,9 @@ public class JsonReader : MonoBehaviour
         }
         else
         {
-            test test = JsonUtility.FromJson<test>(www.downloadHandler.text);
+            DexFile file = JsonUtility.FromJson<DexFile>(www.downloadHandler.text);
 
-            PokedexHook.Data.Entries = test.datas;
+            PokedexHook.Data.Entries = file.datas;
         }
     }
 }
