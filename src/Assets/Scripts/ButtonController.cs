@@ -87,11 +87,9 @@ public class ButtonController : MonoBehaviour
     // reset damage multiplier to 1 (x1)
     public void ResetDamage()
     {
-        int index = 0;
         foreach (GameObject button in ButtonList)
         {
             button.GetComponent<ButtonData>().SetDamage(1f);
-            index++;
         }
     }
 

@@ -114,7 +114,6 @@ public class ButtonData : MonoBehaviour
     System.Collections.IEnumerator ScaleDamageRoutine(Vector3 endScale)
     {
         yield return new WaitForSeconds(Random.Range(0.0f, 0.1f));
-        Vector3 startScale = DamageText.transform.localScale;
         float t = 0;
         float scaleTime = 0.75f;
         while (t < scaleTime)

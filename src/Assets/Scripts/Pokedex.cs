@@ -37,8 +37,7 @@ public class Pokedex : MonoBehaviour
         }
         foreach (PokeData p in Data.Entries)
         {
-            PokeData data = p;
-            pokeDictionary.Add(data.name.english.ToLower(), data);
+            pokeDictionary.Add(p.name.english.ToLower(), p);
         }
     }
 

@@ -25,8 +25,6 @@ public class SelectedTypes : MonoBehaviour
 
     public void AddType(PokeType p)
     {
-        CanvasScaler scaler = SelectionBar.GetComponentInParent<CanvasScaler>();
-
         if(CheckAdvantages)
         {
             selectedCount = 0;
