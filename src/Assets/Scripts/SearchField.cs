@@ -63,7 +63,7 @@ public class SearchField : MonoBehaviour
             if (list.Count > 0)
             {
                 Vector2 size = ButtonParent.GetComponent<RectTransform>().sizeDelta;
-                size.y = (90) * (list.Count);
+                size.y = 90 * list.Count;
                 ButtonParent.GetComponent<RectTransform>().sizeDelta = size;
 
                 ScrollObject.SetActive(true);

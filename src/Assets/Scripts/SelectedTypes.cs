@@ -36,7 +36,7 @@ public class SelectedTypes : MonoBehaviour
             {
                 p1 = PokeType.Count;
                 p0 = p;
-                Type1.text = (System.Enum.GetName(typeof(PokeType), p0)).ToString();
+                Type1.text = System.Enum.GetName(typeof(PokeType), p0);
                 Type2.text = "None";
                 selectedCount++;
                 Type1.alignment = TextAnchor.MiddleCenter;
@@ -54,7 +54,7 @@ public class SelectedTypes : MonoBehaviour
             {
                 p1 = PokeType.Count;
                 p0 = p;
-                Type1.text = (System.Enum.GetName(typeof(PokeType), p0)).ToString();
+                Type1.text = System.Enum.GetName(typeof(PokeType), p0);
                 Type2.text = "None";
                 Type1.alignment = TextAnchor.MiddleCenter;
                 Vector2 pos = Type1.GetComponent<RectTransform>().anchoredPosition;
@@ -71,7 +71,7 @@ public class SelectedTypes : MonoBehaviour
         else if(selectedCount == 1 && p != p0)
         {
             p1 = p;
-            Type2.text = (System.Enum.GetName(typeof(PokeType), p1)).ToString();
+            Type2.text = System.Enum.GetName(typeof(PokeType), p1);
             selectedCount = 0;
 
             Type1.alignment = TextAnchor.MiddleRight;
@@ -157,7 +157,7 @@ public class SelectedTypes : MonoBehaviour
     {
         CanvasScaler scaler = SelectionBar.GetComponentInParent<CanvasScaler>();
 
-        if ((int)p0 >= (int)PokeType.Count)
+        if (p0 >= PokeType.Count)
         {
             return;
         }
@@ -184,7 +184,7 @@ public class SelectedTypes : MonoBehaviour
         // this is when there are dual types
         else
         {
-            Type2.text = (System.Enum.GetName(typeof(PokeType), p1)).ToString();
+            Type2.text = System.Enum.GetName(typeof(PokeType), p1);
             Type1.alignment = TextAnchor.MiddleCenter;
             Vector2 pos = Type1.GetComponent<RectTransform>().anchoredPosition;
             pos.x = -scaler.referenceResolution.x / 2;
