@@ -16,7 +16,7 @@ public class ButtonType : MonoBehaviour
             options.Add(TypeChart.ConvertToString((PokeType)i));
         }
         dropdown.AddOptions(options);
-        dropdown.onValueChanged.AddListener((int action) =>
+        dropdown.onValueChanged.AddListener((int index) =>
         {
             PrintWeakness();
         });

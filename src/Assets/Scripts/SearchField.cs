@@ -14,7 +14,7 @@ public class SearchField : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        InputField.onValueChanged.AddListener((string action) =>
+        InputField.onValueChanged.AddListener((string text) =>
         {
             UpdateFilter();
         });
