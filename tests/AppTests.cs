@@ -1,4 +1,4 @@
-// One test a job, each on the example's own scene, acting as the user does; then the chart's rules.
+// A test for each thing a user does, each on the example's own scene, acting as the user does; then the chart's rules.
 using System;
 using System.Collections.Generic;
 using System.IO;
